@@ -485,8 +485,9 @@ namespace CalibrationTools
                 FrameFormats frameFormat = new FrameFormats();
                 frameFormat.ID = 0x01;
                 frameFormat.SD = 0x00;
-                // Length 12 is fixed for this 3-byte identify code plus 4 parameter bytes.
-                frameFormat.Length = Byte.Parse("12");
+                // Length 13 is the whole frame: head, ID, SD, Length, command, 3 identify bytes,
+                // 4 parameter bytes and the checksum.
+                frameFormat.Length = Byte.Parse("13");
                 frameFormat.CommandCode = 0xa3;
                 List<byte> list = new List<byte>();
                 // IdentifyCode is filled in on the FrameFormats instance and then copied to the

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Reflection;
 using System.Threading;
 using System.IO;
-using DevExpress.Utils;
 
 namespace CalibrationTools
 {
