@@ -376,7 +376,7 @@ namespace CalibrationTools
         }
 
         /// <summary>
-        /// 显示并解析一帧表计回复，len 为数据域长度
+        /// 显示并解析一帧表计回复，交给 Analysis 的长度是数据域长度 L
         /// </summary>
         public void ReceiveMeterFrame(byte[] frame)
         {
