@@ -1059,7 +1059,7 @@ namespace CalibrationTools
                 //判断帧校验
                 for (i = k; i < j; i++)
                 {
-                    _CS += inBuf[i++];
+                    _CS += inBuf[i];
                 }
                 outBuf.CheckSum = inBuf[j];
                 if (_CS == inBuf[j])
@@ -1068,7 +1068,7 @@ namespace CalibrationTools
                     return true;
                 }
                 outBuf.CheckSum = inBuf[j];
-                return true;
+                return false;
             }
             catch (Exception ex)
             {
@@ -1743,9 +1743,7 @@ namespace CalibrationTools
                     //Fre
                     SdkCommon.Basic_analysis(ref Data, ref tempData, 4, () =>
                     {
-                        int val = BitConverter.ToInt32(tempData, 0);
-                        // Integer division drops the fraction. For example, 499990 / 10000 gives
-                        // 49, not 49.999.
+                        double val = BitConverter.ToInt32(tempData, 0);
                         val = val / 10000;
                         form1.DisplayOutPut("Fre: " + val.ToString());
                     });

@@ -102,6 +102,9 @@ namespace CalibrationTools
                     // Blocks until a message is queued. Setting IsStop does not wake the wait, so
                     // the loop exits only after the next Set.
                     mre.WaitOne();
+                    // Reset comes before the drain, so a message queued during the drain sets the
+                    // event again and is written on the next pass.
+                    mre.Reset();
 
                     //静态的列表
                     List<string> listStr = new List<string>();
@@ -109,14 +112,9 @@ namespace CalibrationTools
                     //出队
                     string eachStr;
                     // Drains everything queued so far into one batch, so each wake costs one
-                    // write.
+                    // write. After a stop the batch is still written before the loop ends.
                     while (que.Count > 0 && que.TryDequeue(out eachStr))
                     {
-                        if (IsStop)
-                        {
-                            break;
-                        }
-
                         listStr.Add(eachStr);
                     }
 
@@ -169,10 +167,6 @@ namespace CalibrationTools
                             }
                         }
                     }
-
-                    // Reset comes after the drain. A message queued between the drain and the
-                    // Reset stays queued until the next Set.
-                    mre.Reset();
                 }
             }
             catch (Exception ex)
@@ -204,13 +198,15 @@ namespace CalibrationTools
             bool bwrite = false;
             try
             {
-                FileStream fs = new FileStream(strTxtFileName, System.IO.FileMode.Append);
-                StreamWriter sw = new StreamWriter(fs);
-                // The newline goes before the text, so the file does not end with a newline. Uses
-                // UTF-8, unlike the queued logs, which use the ANSI code page.
-                sw.Write("\r\n" + strText);
-                sw.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(strTxtFileName, System.IO.FileMode.Append))
+                {
+                    StreamWriter sw = new StreamWriter(fs);
+                    // The newline goes before the text, so the file does not end with a newline.
+                    // Uses UTF-8, unlike the queued logs, which use the ANSI code page.
+                    sw.Write("\r\n" + strText);
+                    sw.Close();
+                    fs.Close();
+                }
                 bwrite = true;
             }
             catch (Exception ex)

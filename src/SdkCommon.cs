@@ -115,8 +115,8 @@ namespace CalibrationTools
                     for (int i = pFromIndex; i <= pEndIndex; i++)
                     {
                         // The byte addition wraps modulo 256. For example, 0xF0 + 0x20 gives 0x10.
-                        // An end index past the buffer throws; that exception is logged and the
-                        // partial sum is returned.
+                        // An end index past the buffer throws; that exception is logged and
+                        // 0xFF is returned, as for the other bad arguments.
                         iSum += pBuffer[i];
                     }
                 }
@@ -126,7 +126,7 @@ namespace CalibrationTools
                 }
             }
             catch(Exception ex)
-            { LogManage.WriteToErrorLogAsLog4Net(ex); }
+            { LogManage.WriteToErrorLogAsLog4Net(ex); iSum = 0xff; }
             finally
             {
             }
@@ -146,14 +146,14 @@ namespace CalibrationTools
             byteTotalSum = 0;
             if (byteInput != null && byteInput.Length != 0)
             {
-                bIsSumSuccess = true;
                 // Sums the first 10 + nInputLen bytes, which are the fixed frame header plus the
                 // payload length. With nInputLen = 4, bytes 0 through 13 are added. A short buffer
-                // throws, the exception is logged, and true is still returned with a partial sum.
+                // throws, the exception is logged, and false is returned.
                 for (int nLocalLen = 0; nLocalLen < 10 + nInputLen; nLocalLen++)
                 {
                     byteTotalSum += byteInput[nLocalLen];
                 }
+                bIsSumSuccess = true;
             }
             }
             catch(Exception ex)
@@ -551,10 +551,10 @@ namespace CalibrationTools
                 // string.
                 if (byteArray != null && byteArray.Length == 6)
                 {
-                    addr = byteArray;
-                    // addr is the caller's array, not a copy, so the caller's buffer is reversed
-                    // in place. Reversing makes the last byte print first. x12 pads to 12
-                    // lowercase hex digits with no separators.
+                    addr = byteArray.ToArray();
+                    // addr is a copy, so the caller's buffer is left as it is. Reversing makes the
+                    // last byte print first. x12 pads to 12 lowercase hex digits with no
+                    // separators.
                     Array.Reverse(addr);
                     strReturn = Convert.ToInt64(ByteArrayToString(addr, 16, string.Empty), 16).ToString("x12");
                     bRet = true;

@@ -33,6 +33,11 @@ namespace CalibrationTools.Tests
             Assert.Contains("串口未打开", OutputSince(mark));
             Ui(() => Form.ReceiveMeterFrame(new byte[] { 0xfe, 0xfe }.Concat(ReadReply(0x01, 2345, 2)).ToArray()));
             Assert.Contains("645读取电压: 234.5", OutputSince(mark));
+
+            byte[] corrupted = ReadReply(0x01, 1111, 2);
+            corrupted[corrupted.Length - 2]++;
+            Ui(() => Form.ReceiveMeterFrame(corrupted));
+            Assert.DoesNotContain("645读取电压: 111.1", OutputSince(mark));
         }
 
         [Fact]
