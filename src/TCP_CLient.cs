@@ -33,15 +33,25 @@ namespace CalibrationTools
             {
                 IPAddress ipAddress = IPAddress.Parse(ip);
                 IPEndPoint ipEndpoint = new IPEndPoint(ipAddress, int.Parse(port));
+                // A reconnect closes the previous socket first, so it is not left open.
+                if (clientT != null)
+                {
+                    clientT.Close();
+                }
                 // Create a TCP/IP socket.   
                 clientT = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                 // The connect completes asynchronously; the one-second sleep gives it time before
-                // receiving starts. If it is still pending, BeginReceive throws and this returns
-                // false.
+                // receiving starts. If it is still pending, BeginReceive throws, the socket is
+                // closed and this returns false.
                 clientT.BeginConnect(ipEndpoint, new AsyncCallback(ConnectCallback), clientT);
                 Thread.Sleep(1000);
-                return Receive(clientT);
+                if (Receive(clientT))
+                {
+                    return true;
+                }
+                clientT.Close();
+                return false;
             }
             catch (Exception ex)
             {
@@ -102,9 +112,6 @@ namespace CalibrationTools
                         int read = client.EndReceive(ar);  //read为读到的字节数。如果为0，表示客户端已关闭连接
                         if (read > 0)
                         {
-                            // RevBuf is replaced on every chunk, so it holds only the most recent
-                            // one.
-                            RevBuf = new List<Byte>();
                             byte[] temp = new byte[read];
                             //将字节数组中指定数目的字节复制到另一个字节数组中。
                             System.Buffer.BlockCopy(state.buffer, 0, temp, 0, read);
@@ -114,7 +121,10 @@ namespace CalibrationTools
                             // flowing during the sleeps.
                             client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0,
                 new AsyncCallback(ReceiveCallback), state);
-                            RevBuf.AddRange(temp);
+                            // RevBuf is replaced on every chunk, so it holds only the most recent
+                            // one. It is filled before it is assigned, so a callback running at
+                            // the same time cannot add its bytes to it.
+                            RevBuf = new List<Byte>(temp);
                             string receivedDataString1 = SdkCommon.ByteArrayToHexString(temp, " ");
 
                             form1.DisplayOutPut("客户端收到: " + receivedDataString1);
